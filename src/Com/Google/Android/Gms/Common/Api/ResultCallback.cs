@@ -1,0 +1,13 @@
+using UnityEngine;
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Common.Api
+{
+	/// <summary>
+	/// R is constrained to Result, so onResult can always read a status.
+	/// </summary>
+	public interface ResultCallback<R> where R : Result
+	{
+		void onResult(R arg_Result_1);
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+	/// <summary>
+	/// Floats hold probabilities, percentiles and spend amounts; ints hold counts and days.
+	/// </summary>
+	public interface PlayerStats {
+		float getAverageSessionLength();
+
+		float getChurnProbability();
+
+		int getDaysSinceLastPlayed();
+
+		int getNumberOfPurchases();
+
+		int getNumberOfSessions();
+
+		float getSessionPercentile();
+
+		float getSpendPercentile();
+
+		float getSpendProbability();
+
+		float getHighSpenderProbability();
+
+		float getTotalSpendNext28Days();
+	}
+}
