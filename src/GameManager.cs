@@ -318,7 +318,9 @@ public class GameManager : MonoBehaviour
 
     public void LevelManagerReplay()
     {
-        int FieldNumber = PlayerPrefs.GetInt("Field");
+        // The farm LevelComplete completed: after a harvest "Field" has already moved on.
+        int FieldNumber = temp;
+        PlayerPrefs.SetInt("Field", FieldNumber);
         string PlazaFieldTagsP = PlayerPrefs.GetString(FieldNumber.ToString());
         // The saved string must not be empty, or reading its last index throws.
         char[] stringData = PlazaFieldTagsP.ToCharArray();
