@@ -18,6 +18,7 @@ public class SandGravelHandler : MonoBehaviour
     {
         gravelcheck = false;
         sandcheck = false;
+        Invoke("LateGet", 2f);
     }
 
     // Update is called once per frame
@@ -36,10 +37,12 @@ public class SandGravelHandler : MonoBehaviour
             if (Id == 0)//sand
             {
                 sandcheck = true;
+                ex.SandMesh.SetActive(true);
             }
            if(Id == 1)//gravel
             {
                 gravelcheck = true;
+                ex.gravelMesh.SetActive(true);
             }
         }
        
