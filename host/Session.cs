@@ -36,7 +36,10 @@ namespace Host
             string[] words = (hash >= 0 ? line.Substring(0, hash) : line).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) return;
             try { Execute(words[0], words.Skip(1).ToArray()); }
-            catch (PathException e) { output(e.Message); }
+            catch (Exception e) when (e is PathException || e is FormatException || e is InvalidCastException || e is IndexOutOfRangeException)
+            {
+                output(e is PathException ? e.Message : "can't run \"" + line.Trim() + "\": " + e.Message);
+            }
         }
 
         void Execute(string command, string[] args)
