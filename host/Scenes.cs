@@ -21,7 +21,8 @@ namespace Host
         static readonly Dictionary<string, int> lengths = new Dictionary<string, int>
         {
             { "VehiclesParts", 29 }, { "popUpChangeMetrial", 53 }, { "vehicles", 2 }, { "Vehicles", 2 },
-            { "farmLevels", 6 }, { "farmLevelsSV", 6 }, { "Levels", 4 }
+            { "farmLevels", 6 }, { "farmLevelsSV", 6 }, { "Levels", 4 },
+            { "picks", 256 }, { "placing", 256 }
         };
         static readonly string[] crops = { "Wheat", "Corn", "Sugercane", "Tomato", "Carrot", "Cabbage" };
         static readonly Type[] stageMissions = { typeof(Plowing), typeof(seeding), typeof(Watering), typeof(Harvesting) };
