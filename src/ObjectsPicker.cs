@@ -36,6 +36,7 @@ public class ObjectsPicker : MonoBehaviour
             // The object keeps its world pose when reparented, then tweens to the picker origin
             // over one second.
             other.gameObject.transform.DOLocalMove(new Vector3(0f, 0f, 0f), 1f);
+            picked = true;
             sv.VehiclesParts[8].SetActive(false);
         }
     }
