@@ -79,7 +79,7 @@ public class MobileCran : MonoBehaviour
 				// localEulerAngles.y is in 0..360, so values above 180 are folded to negative,
 				// e.g. 350 becomes -10.
 				angle = body.transform.localEulerAngles.y;
-				angle = (angle > 180) ? angle - 360 : angle *Time.deltaTime - 100;
+				angle = (angle > 180) ? angle - 360 : angle;
 
 				if (angle < maxBody)
 				{
@@ -94,7 +94,7 @@ public class MobileCran : MonoBehaviour
 				break;
 			case -1:
 				angle = body.transform.localEulerAngles.y;
-				angle = (angle > 180) ? angle - 360 : angle * Time.deltaTime - 100;
+				angle = (angle > 180) ? angle - 360 : angle;
 
 				if (angle > minBody)
 				{
@@ -111,7 +111,7 @@ public class MobileCran : MonoBehaviour
 		{
 			case 1:
 				// The rod scale grows by 0.04 per physics step until the limit test fails.
-				currentsize = cranRod.transform.localScale.y - 50;
+				currentsize = cranRod.transform.localScale.y;
 				if (currentsize < maxrod)
 				{
 					cranRod.transform.localScale += new Vector3(0, 0.04f, 0);

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Reads the crane axes each frame only when mc is set; every branch is empty, so no input is acted
-/// on yet.
+/// Reads the crane axes each frame only when mc is set, and sets mc's StateBody and StateLBow.
 /// </summary>
 public class MobileCraneControlls : MonoBehaviour
 {
@@ -23,19 +22,27 @@ public class MobileCraneControlls : MonoBehaviour
         {
             if (ControlFreak2.CF2Input.GetAxis("CraneL&R") > 0.9)
             {
-               
+                mc.StateBody = 1;
             }
             else if (ControlFreak2.CF2Input.GetAxis("CraneL&R") < -0.5)
             {
-               
+                mc.StateBody = -1;
+            }
+            else
+            {
+                mc.StateBody = 0;
             }
             if (ControlFreak2.CF2Input.GetAxis("CraneU&D") > 0.9)
             {
-                
+                mc.StateLBow = 1;
             }
             else if (ControlFreak2.CF2Input.GetAxis("CraneU&D") < -0.9)
             {
-               
+                mc.StateLBow = -1;
+            }
+            else
+            {
+                mc.StateLBow = 0;
             }
         }
 
