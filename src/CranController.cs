@@ -110,7 +110,7 @@ public class CranController : MonoBehaviour {
                 }
                 else
                 {
-                    return;
+                    break;
                 }
                     break;
                
@@ -125,7 +125,7 @@ public class CranController : MonoBehaviour {
                 }
                 else
                 {
-                    return;
+                    break;
                 }
                 break;
                     
