@@ -314,8 +314,10 @@ public class LoaderScript : MonoBehaviour
     }
     private void OnTriggerExit(Collider other)
     {
-        if (Preferences.Instance.Level == 10 && allow)
+        if (Preferences.Instance.Level == 10 && allow && ex.getDrop())
         {
+            allow = false;
+            Level10AfterPicks();
         }
     }
     void Level10AfterPicks()
