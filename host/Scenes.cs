@@ -21,7 +21,7 @@ namespace Host
         static readonly Dictionary<string, int> lengths = new Dictionary<string, int>
         {
             { "VehiclesParts", 29 }, { "popUpChangeMetrial", 53 }, { "vehicles", 2 }, { "Vehicles", 2 },
-            { "farmLevels", 6 }, { "farmLevelsSV", 6 }, { "Levels", 4 }
+            { "farmLevels", 6 }, { "farmLevelsSV", 6 }, { "Levels", 4 }, { "places", 16 }, { "picks", 16 }
         };
         static readonly string[] crops = { "Wheat", "Corn", "Sugercane", "Tomato", "Carrot", "Cabbage" };
         static readonly Type[] stageMissions = { typeof(Plowing), typeof(seeding), typeof(Watering), typeof(Harvesting) };
