@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -13,16 +12,19 @@ namespace Tests
         static int Page(GameRun run) { return run.Get<int>("MissionUI.currentPage"); }
         const string OpenHand = "set ExcavatorControl.minHand -60\nset ExcavatorControl.StateHand 1\nwait 0.1\nset ExcavatorControl.StateHand 0\n";
 
-        static void Enter(Component c, string word)
+        // A contact on one given instance (the enter command reaches only the first).
+        static GameObject Enter(Component c, string word)
         {
             GameObject other = Engine.CreateObject(word, true);
             other.tag = word;
             Engine.Trigger(c.gameObject, "OnTriggerEnter", other);
+            return other;
         }
 
         [Theory]
         [InlineData("GarbageClean", "Break", 21, "", "SwitchVehicle.VehiclesParts[11].Text", "text=\"100%\"")]
         [InlineData("Breakbridge", "Break", 3, "", "SwitchVehicle.VehiclesParts[10]", "active=False")]
+        // Each charge is its own BlastHandler; a spent one is switched off so the next is the first active.
         [InlineData("BlastHandler", "Hand", 10, "set BlastHandler.gameObject.active false", "BlastHandler.text", "text=\"100%\"")]
         public void D11_GarbageBreakBlast_CompleteAtTheirCount(string type, string tag, int hits, string next, string shown, string expected)
         {
@@ -41,7 +43,7 @@ namespace Tests
         {
             var run = GameRun.InGamePlay(1).Do("spawn " + type + "\nset " + type + ".laddertag Ladder");
             Transform stack = run.Get<Transform>(type + ".ladders");
-            stack.GetChild(2 * hits + 2);
+            stack.GetChild(2 * hits + 2); // the scene's stack of ladders
             run.Do("wait 0.5\n" + Times(hits - 1, "enter " + type + " Ladder\nwait 1") + "wait 2");
             Assert.False(Done());
             run.Do("enter " + type + " Ladder\nwait 2.5");
@@ -187,6 +189,25 @@ namespace Tests
             run.Do("exit ArrowRangeController Truck\ncollide PickObjects Rock\ncollide PickObjects Loader");
             Assert.True(run.Active("ArrowRangeController.arrow"));
             Assert.Equal(new[] { "Mission Failed", "Mission Done" }, run.Output.Skip(run.Output.Count - 2));
+        }
+
+        [Fact]
+        public void Ambient_ArrowsAndLightsCycleColours_2DItemsFlattenOnFirstContact()
+        {
+            var run = new GameRun("spawn ArrowHandler\nspawn animationColorScript\nspawn Collider2dHandler\nwait 0.4");
+            Material arrow = run.Get<MeshRenderer>("ArrowHandler.MeshRenderer").material, light = run.Get<MeshRenderer>("animationColorScript.MeshRenderer").material;
+            Assert.Equal(Color.red, arrow.color);
+            GameObject item = Enter(run.Get<Collider2dHandler>("Collider2dHandler"), "2D");
+            run.Do("wait 0.6");
+            Assert.InRange(arrow.color.g, 0.5f, 0.99f);
+            run.Do("wait 0.6");
+            Assert.Equal(Color.red, arrow.color);
+            Assert.Equal(0.004f, item.transform.GetChild(1).localScale.y, 4);
+            Assert.Equal("Un", item.tag);
+            run.Do("wait 0.4");
+            Assert.InRange(light.color.r, 0f, 0.01f);
+            run.Do("wait 2");
+            Assert.InRange(light.color.g, 0f, 0.01f);
         }
     }
 }
