@@ -22,7 +22,16 @@ public class SmartParkingHandler : MonoBehaviour
 
     public void startMachine()
     {
-        goingUp = !goingUp;
+        // From either end the run goes to the other one; a halted run goes on the way it went.
+        float y = platform.transform.localPosition.y;
+        if (y <= bottom)
+        {
+            goingUp = true;
+        }
+        else if (y >= bottom + travel)
+        {
+            goingUp = false;
+        }
         animationBool = true;
     }
 
