@@ -22,7 +22,7 @@ namespace Host
         {
             { "VehiclesParts", 29 }, { "popUpChangeMetrial", 53 }, { "vehicles", 2 }, { "Vehicles", 2 },
             { "farmLevels", 6 }, { "farmLevelsSV", 6 }, { "Levels", 4 },
-            { "picks", 256 }, { "placing", 256 }, { "places", 16 }
+            { "BridgeAI.picks", 256 }, { "BridgeAI.placing", 256 }, { "rackshandler.picks", 16 }, { "rackshandler.places", 16 }
         };
         static readonly string[] crops = { "Wheat", "Corn", "Sugercane", "Tomato", "Carrot", "Cabbage" };
         static readonly Type[] stageMissions = { typeof(Plowing), typeof(seeding), typeof(Watering), typeof(Harvesting) };
@@ -105,7 +105,7 @@ namespace Host
             object v = f.GetValue(owner);
             bool empty = v == null || (v is Array a && a.Length == 0) || (v is IList l && l.Count == 0 && !(v is Array));
             if (f.FieldType.IsValueType && !IsSerializable(f.FieldType)) return;
-            if (empty) f.SetValue(owner, Placeholder(f.FieldType, f.Name, f.Name));
+            if (empty) f.SetValue(owner, Placeholder(f.FieldType, owner.GetType().Name + "." + f.Name, f.Name));
         }
 
         static bool IsSerializable(Type t)
@@ -130,7 +130,7 @@ namespace Host
                 asset.name = name;
                 return asset;
             }
-            int n = lengths.TryGetValue(field, out int len) ? len : DefaultLength;
+            int n = lengths.TryGetValue(field, out int len) || lengths.TryGetValue(field.Substring(field.IndexOf('.') + 1), out len) ? len : DefaultLength;
             if (t.IsArray)
             {
                 Array arr = Array.CreateInstance(t.GetElementType(), n);

@@ -123,7 +123,6 @@ namespace UnityEngine
 
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; }
-        public bool isDone { get { return finished; } }
         internal override bool keepWaiting { get { return !finished; } }
     }
 
