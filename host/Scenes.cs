@@ -94,18 +94,18 @@ namespace Host
             return c;
         }
 
-        static void Fill(Component c)
-        {
-            foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-                FillField(c, f);
-        }
+        static void Fill(Component c) { Fill(c, null); }
 
-        static void FillField(object owner, FieldInfo f)
+        // Fills the empty references among the owner's public fields; path names an element's
+        // placeholders after the field that holds it.
+        static void Fill(object owner, string path)
         {
-            object v = f.GetValue(owner);
-            bool empty = v == null || (v is Array a && a.Length == 0) || (v is IList l && l.Count == 0 && !(v is Array));
-            if (f.FieldType.IsValueType && !IsSerializable(f.FieldType)) return;
-            if (empty) f.SetValue(owner, Placeholder(f.FieldType, owner.GetType().Name + "." + f.Name, f.Name));
+            foreach (var f in owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                object v = f.GetValue(owner);
+                if ((f.FieldType.IsValueType && !IsSerializable(f.FieldType)) || !(v == null || v is IList l && l.Count == 0)) continue;
+                f.SetValue(owner, Placeholder(f.FieldType, owner.GetType().Name + "." + f.Name, path == null ? f.Name : path + "." + f.Name));
+            }
         }
 
         static bool IsSerializable(Type t)
@@ -146,12 +146,7 @@ namespace Host
             if (IsSerializable(t))
             {
                 object element = Activator.CreateInstance(t);
-                foreach (var f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
-                {
-                    object v = f.GetValue(element);
-                    if (v == null || (v is Array a && a.Length == 0))
-                        f.SetValue(element, Placeholder(f.FieldType, f.Name, name + "." + f.Name));
-                }
+                Fill(element, name);
                 return element;
             }
             return t.IsValueType ? Activator.CreateInstance(t) : null;
