@@ -24,6 +24,10 @@ namespace Host
             { "farmLevels", 6 }, { "farmLevelsSV", 6 }, { "Levels", 4 },
             { "BridgeAI.picks", 256 }, { "BridgeAI.placing", 256 }, { "rackshandler.picks", 16 }, { "rackshandler.places", 16 }
         };
+        // Stacks whose pieces the code takes one by one as its children: as many as a mission places.
+        static readonly Dictionary<string, int> pieces = new Dictionary<string, int> { { "PlaceLadders.ladders", 44 }, { "DropLines.ladders", 32 } };
+        // Arrays of the game's own components whose slots are each their own object in the scene.
+        static readonly HashSet<string> separate = new HashSet<string> { "CameraTouch.rh" };
         static readonly string[] crops = { "Wheat", "Corn", "Sugercane", "Tomato", "Carrot", "Cabbage" };
         static readonly Type[] stageMissions = { typeof(Plowing), typeof(seeding), typeof(Watering), typeof(Harvesting) };
         static readonly Dictionary<Type, Component> made = new Dictionary<Type, Component>();
@@ -117,12 +121,17 @@ namespace Host
         {
             if (t == typeof(string)) return "";
             if (t == typeof(GameObject)) return Engine.CreateObject(name, true);
-            if (t == typeof(Transform)) return Engine.CreateObject(name, true).transform;
+            if (t == typeof(Transform))
+            {
+                Transform blank = Engine.CreateObject(name, true).transform;
+                if (pieces.TryGetValue(field, out int count)) blank.GetChild(count - 1);
+                return blank;
+            }
             if (typeof(Component).IsAssignableFrom(t))
             {
                 if (Engine.IsBlankPart(t))
                     return Engine.AddComponent(Engine.CreateObject(name, true), t);
-                return made.TryGetValue(t, out Component own) ? own : Spawn(t);
+                return made.TryGetValue(t, out Component own) && !separate.Contains(field) ? own : Spawn(t);
             }
             if (typeof(UnityEngine.Object).IsAssignableFrom(t))
             {

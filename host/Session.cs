@@ -60,7 +60,11 @@ namespace Host
                 case "tap": Engine.Tap(ObjectAt(args[0])); break;
                 case "click": Engine.Click(ObjectAt(args[0])); break;
                 case "dragdrop": Engine.DragDrop(ObjectAt(args[0]), ObjectAt(args[1])); break;
-                case "spawn": Scenes.Spawn(ComponentType(args[0])); break;
+                case "spawn":
+                    Transform parent = args.Length > 1 ? ObjectAt(args[1]).transform : null;
+                    Component spawned = Scenes.Spawn(ComponentType(args[0]));
+                    if (parent != null) spawned.transform.SetParent(parent);
+                    break;
                 case "set": Set(args[0], string.Join(" ", args.Skip(1))); break;
                 case "pref":
                     string value = string.Join(" ", args.Skip(1));
@@ -158,6 +162,8 @@ namespace Host
             object owner = Get(path.Substring(0, dot));
             string name = path.Substring(dot + 1);
             if (owner is GameObject go && (name == "active" || name == "activeSelf")) { go.SetActive(bool.Parse(value)); return; }
+            // A part of a value (a position's x) is read as a copy: the whole value is set instead.
+            if (owner.GetType().IsValueType) throw new PathException("can't set " + path + ": set the whole value, as x,y,z");
             const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
             FieldInfo f = owner.GetType().GetField(name, any);
             PropertyInfo p = f == null ? owner.GetType().GetProperty(name, any) : null;
@@ -171,6 +177,11 @@ namespace Host
             if (type == typeof(string)) return text;
             if (type.IsEnum) return Enum.Parse(type, text);
             if (type == typeof(char)) return text[0];
+            if (type == typeof(Vector3) || type == typeof(Vector2))
+            {
+                float[] v = text.Split(',').Select(x => float.Parse(x, Invariant)).ToArray();
+                return type == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0f);
+            }
             return System.Convert.ChangeType(text, type, Invariant);
         }
 
@@ -179,6 +190,7 @@ namespace Host
             switch (o)
             {
                 case null: return "null";
+                case UnityEngine.Object u when !u: return u.name + " (destroyed)";
                 case GameObject go:
                     return go.name + " tag=" + go.tag + " active=" + go.activeSelf + " pos=" + go.transform.position
                         + " angles=" + go.transform.eulerAngles + " scale=" + go.transform.localScale;

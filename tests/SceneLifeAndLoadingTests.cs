@@ -43,12 +43,12 @@ namespace Tests
         {
             var run = GameRun.InGamePlay(1).Do("spawn " + type + "\nset " + type + ".laddertag Ladder");
             Transform stack = run.Get<Transform>(type + ".ladders");
-            stack.GetChild(2 * hits + 2); // the scene's stack of ladders
             run.Do("wait 0.5\n" + Times(hits - 1, "enter " + type + " Ladder\nwait 1") + "wait 2");
             Assert.False(Done());
             run.Do("enter " + type + " Ladder\nwait 2.5");
             Assert.True(Done());
             Assert.Equal(stackY, stack.localPosition.y, 3);
+            Assert.DoesNotContain(run.Output, l => l.Contains("Exception"));
         }
 
         [Fact]

@@ -57,12 +57,13 @@ namespace Tests
         [Fact]
         public void D7_Sandpick_ScoopDumpWaterAndPour_CompleteLevel()
         {
-            var run = Level(6, "spawn Sandpick\nwait 2.1\nenter Sandpick Hand");
+            // Two spots: the scoop's, then the dump's once the first is put away.
+            var run = Level(6, "spawn Sandpick\nspawn Sandpick\nwait 2.1\nenter Sandpick Hand");
             Assert.False(run.Active("GameManager.EXBtnControlls[0]"));
             run.Do("wait 4.1");
             Assert.True(run.Active("GameManager.EXBtnControlls[0]"));
             Assert.Equal(1, run.Get<int>("MissionUI.currentPage"));
-            run.Do("set Sandpick.stage 2\nenter Sandpick Hand\nwait 16");
+            run.Do("set Sandpick.gameObject.active false\nset Sandpick.stage 2\nenter Sandpick Hand\nwait 16");
             Assert.Equal(2, run.Get<int>("MissionUI.currentPage"));
             Assert.False(run.Active("LevelManager.playervehicles[5].Vehicles[0]"));
             run.Do("press Sandpick.waterdrop\nwait 11.1");
@@ -92,8 +93,7 @@ namespace Tests
         public void D9_MixerTruckFill_Level3_FillsThenFreesTheTruck()
         {
             // The spot is the part the Level 3 branch hides once the truck is parked.
-            var run = Level(3, Spot);
-            run.Get<SwitchVehicle>("SwitchVehicle").VehiclesParts[9] = run.Get<ParkingManager>("ParkingManager").gameObject;
+            var run = Level(3, "spawn ParkingManager SwitchVehicle.VehiclesParts[9]\nspawn ParkingTrigger\n");
             run.Do(Park + "wait 0.1");
             Assert.Equal(1, run.Get<int>("MissionUI.currentPage"));
             Assert.True(run.Active("SwitchVehicle.VehiclesParts[3]"));

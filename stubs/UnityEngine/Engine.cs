@@ -462,9 +462,25 @@ namespace UnityEngine
 
         // ---- input reported by the start program ----
 
+        // As the physics engine does, a contact comes after the Start of objects made this frame,
+        // and none is reported for an object whose colliders are all switched off.
+        static bool Touches(GameObject target, GameObject other)
+        {
+            RunStarts();
+            return Touchable(target) && Touchable(other);
+        }
+
+        // An object with no collider yet is of unknown layout: the scene may hold an enabled one.
+        static bool Touchable(GameObject go)
+        {
+            var colliders = go.components.OfType<Collider>().ToList();
+            return colliders.Count == 0 || colliders.Any(c => c.enabled);
+        }
+
         /// <summary>The physics engine reports a trigger contact (OnTriggerEnter, OnTriggerStay or OnTriggerExit).</summary>
         public static void Trigger(GameObject target, string message, GameObject other)
         {
+            if (!Touches(target, other)) return;
             foreach (var mb in target.components.OfType<MonoBehaviour>().ToList())
             {
                 if (Find(mb.GetType(), message, 1) != null) Send(mb, message, other.GetComponent<Collider>());
@@ -474,12 +490,14 @@ namespace UnityEngine
 
         public static void Collide(GameObject target, GameObject other)
         {
+            if (!Touches(target, other)) return;
             foreach (var mb in target.components.OfType<MonoBehaviour>().ToList())
                 Send(mb, "OnCollisionEnter", new Collision { gameObject = other });
         }
 
         public static void Particle(GameObject target, GameObject other)
         {
+            if (!Touches(target, other)) return;
             foreach (var mb in target.components.OfType<MonoBehaviour>().ToList()) Send(mb, "OnParticleCollision", other);
         }
 
