@@ -14,6 +14,7 @@ public class MissionAI : MonoBehaviour
     private GameManager gm;
     private bool gameOverCheck = false;
     private int bridgeCount;
+    private bool handedOff;
     private SwitchControl sc;
     private LevelManager lm;
     private SwitchVehicle sv;
@@ -37,8 +38,7 @@ public class MissionAI : MonoBehaviour
 
 
     /// <summary>
-    /// Called once per finished bridge. The count is never reset, so every call after the one that
-    /// reaches zero queues the same sequence again.
+    /// Called once per finished bridge. The sequence is queued once, by the call that reaches zero.
     /// </summary>
     public void missionDone()
     {
@@ -46,8 +46,9 @@ public class MissionAI : MonoBehaviour
         Debug.Log("BridgeCount" + bridgeCount);
         // Uses <= 0 rather than == 0, so a level that found no BridgeAI also fires on its first
         // call.
-        if(bridgeCount <= 0)
+        if(bridgeCount <= 0 && !handedOff)
         {
+            handedOff = true;
             Debug.Log("BridgeCountL" + bridgeCount);
             if (lv == 1)
             {

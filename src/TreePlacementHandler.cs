@@ -50,21 +50,21 @@ public class TreePlacementHandler : MonoBehaviour {
 			trees [count].transform.DOLocalMoveY (1.76f, 0f);
 			trees [count].transform.DOLocalMoveX (-1.55f, 0f);
 
-			// The callbacks read count when they run, about 0.4 s later. The checks below run now,
-			// with count still holding this tree's index.
-			trees [count].transform.DOLocalMoveZ (2.23f, 0.2f).OnComplete (() => {
-				trees [count].transform.DOLocalMoveX (-3.53f, 0.2f).OnComplete (() => {
-					trees [count].transform.parent = null;
+			// The callbacks run about 0.4 s later, so they keep this tree's index; count moves on at
+			// once, after the checks below.
+			int index = count;
+			trees [index].transform.DOLocalMoveZ (2.23f, 0.2f).OnComplete (() => {
+				trees [index].transform.DOLocalMoveX (-3.53f, 0.2f).OnComplete (() => {
+					trees [index].transform.parent = null;
 				// The pick pose is read as local values, so it is applied in the space of vehicle
 				// part 2.
-				trees [count].transform.SetParent (sv.VehiclesParts [2].transform);
-				trees[count].transform.DOLocalMove(treesPick[count].transform.localPosition,0.2f);
-				trees[count].transform.DOLocalRotate(treesPick[count].transform.localEulerAngles,0.2f);
-				trees[count].transform.DOScale(treesPick[count].transform.lossyScale,0.2f);
-					count++;
+				trees [index].transform.SetParent (sv.VehiclesParts [2].transform);
+				trees[index].transform.DOLocalMove(treesPick[index].transform.localPosition,0.2f);
+				trees[index].transform.DOLocalRotate(treesPick[index].transform.localEulerAngles,0.2f);
+				trees[index].transform.DOScale(treesPick[index].transform.lossyScale,0.2f);
 				});
 			});
-			// This fires only after 12 earlier trees have finished their callbacks.
+			// This fires for the tree that enters after 12 earlier ones.
 			if (count >= 12) {
 				Invoke ("LateSwitch", 1f);
 			}
@@ -73,6 +73,7 @@ public class TreePlacementHandler : MonoBehaviour {
 			if (count < 12) {
 				trrigers [count+1].SetActive (true);
 			}
+			count++;
 		}
 	}
 	void LateSwitch()

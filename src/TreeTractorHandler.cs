@@ -19,12 +19,13 @@ public class TreeTractorHandler : MonoBehaviour {
 	public GameObject tree2;
 
 	/// <summary>
-	/// This is static and shared by all instances. Nothing here sets it back to 1, so the sequence
-	/// runs for the first tree only.
+	/// This is static and shared by all instances, so the sequence runs for the first tree only.
+	/// Static fields outlive scene reloads, so Start sets it back to 1.
 	/// </summary>
 	public static int pick = 1;
 	// Use this for initialization
 	void Start () {
+		pick = 1;
 	}
 
 	// Update is called once per frame

@@ -98,6 +98,14 @@ namespace Tests
         }
 
         [Fact]
+        public void C6_TreeLoading_ReplayLiftsTheFirstTreeAgain()
+        {
+            var run = GameRun.InGamePlay(1).Do("spawn TreeTractorHandler\nwait 0.1\nenter TreeTractorHandler tree\nwait 6.1\npress GameManager.btn_Replay\nwait 13\n"
+                + "spawn TreeTractorHandler\nwait 0.1\nenter TreeTractorHandler tree\nwait 1.1");
+            Assert.Equal(11.75f, run.Get<Transform>("TreeTractorHandler.arm.transform").localEulerAngles.x, 2);
+        }
+
+        [Fact]
         public void C7_PlankLoading_TwelvePlanksThenComplete()
         {
             var run = GameRun.InGamePlay(1).Do("spawn woodenhandler\nwait 0.6\n" + Times(11, "enter woodenhandler woodentrriger") + "wait 2.1");
