@@ -25,11 +25,13 @@ public class Breakbridge : MonoBehaviour
 
 	void Update()
 	{
-		// Runs every frame once count passes 2, so LevelComplete is invoked again on each frame.
+		// Runs once count passes 2; switching Update off keeps LevelComplete from being invoked
+		// again on each frame.
 		if (count > 2)
 		{
 			sv.VehiclesParts[10].SetActive(false);
 			Invoke("latelevelCOmplete",2);
+			enabled = false;
 		}
 	}
 	private void OnTriggerEnter(Collider other)

@@ -151,10 +151,10 @@ public class BridgeAI : MonoBehaviour {
 						{
 							StartCoroutine (MeshOnOff (placingBody, false, 5f));
 							// animationCount is set to the same start index as the call below, so
-							// the second stage continues from index 207 where the first stage
+							// the second stage continues from index 206 where the first stage
 							// ended.
-							animationCount = 207;
-							threadAnimationwithlengthwithoutplace (207, 0.15f, 207, 256);
+							animationCount = 206;
+							threadAnimationwithlengthwithoutplace (206, 0.15f, 206, 256);
 						});
 				}
 

@@ -31,15 +31,15 @@ public class CameraTouch : MonoBehaviour
         stop1 = stop2 = false;
         count = 0;
 
-        // sv stays null until lateget runs 1 s after Start, and the level-10 branch and
-        // camerahandler both use it.
+        // sv is looked up 1 s after Start, or by the level-10 branch if it is tapped sooner;
+        // camerahandler uses it too.
         Invoke("lateget", 1);
     }
     void raycast()
     {
         RaycastHit hit;
 
-        if (Physics.Raycast(ray, out hit, LayerMask.NameToLayer("racks")))
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("racks")))
         {
             string targetName = hit.collider.gameObject.name;
 
@@ -100,6 +100,7 @@ public class CameraTouch : MonoBehaviour
 
             if (level == 10)
             {
+                if (sv == null) lateget();
                 print("emtercamllll" + targetName + level + stop1);
                 switch (targetName)
                 {

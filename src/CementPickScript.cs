@@ -31,9 +31,9 @@ public class CementPickScript : MonoBehaviour
         if (other.tag == "BoxPick")
         {
 
-            // PickCount rises only when the 2 s tween finishes, so a second bag arriving within
-            // those 2 s still takes this branch.
-            if (Preferences.Instance.PickCount == 0)
+            // PickCount rises only when the 2 s tween finishes, so twoCheck, set at once, keeps a
+            // second bag arriving within those 2 s out of this branch.
+            if (Preferences.Instance.PickCount == 0 && !twoCheck)
             {
 				var rigid=GetComponent<Rigidbody>();
 				var boxcol=GetComponent<BoxCollider>();

@@ -76,8 +76,8 @@ public class DropLines : MonoBehaviour
 				ladders.DOLocalMoveY(ladders.localPosition.y - 0.4f, 0.25f);
             }
 
-			// Completes after the 15th placement; later hits call Invoke again.
-			if (no>14)
+			// Completes after the 15th placement.
+			if (no==15)
 			{
 				Invoke("latelevelcomplete", 2);
 			}	

@@ -11,6 +11,7 @@ public class HoleFill : MonoBehaviour
     GameManager gm;
     SwitchVehicle sv;
     bool twoDrop;
+    int armParts;
     // Start is called before the first frame update
     void Start()
     {
@@ -32,14 +33,19 @@ public class HoleFill : MonoBehaviour
         if(other.name == "Hand"|| other.name == "Arm" || other.name == "LBow")
         {
             Debug.Log("EnnterR: " + other.name);
+            armParts++;
             areaFill = true;
             
         }
     }
     private void OnTriggerExit(Collider other)
     {
-        // Any collider leaving the trigger clears areaFill, including one that never set it.
-        areaFill = false;
+        // areaFill is cleared once the last of the parts that set it has left.
+        if(other.name == "Hand"|| other.name == "Arm" || other.name == "LBow")
+        {
+            armParts--;
+            areaFill = armParts > 0;
+        }
     }
     public void FillSand()
     {

@@ -23,6 +23,7 @@ public class Mixture : MonoBehaviour
     MixerHoleFillerClass MC;
     public GameObject MixerParticle;
     MissionUI MUI;
+    float lastAxis;
 
     void Start()
     {
@@ -83,9 +84,9 @@ public class Mixture : MonoBehaviour
                 // up for as long as allow stays true.
                 mixture.transform.DOPunchRotation(new Vector3(10,0,0), 0.1f, 10, 1).SetLoops(-1);
             }
-            // Holding the axis past ±0.9 runs the branch again every frame, so the tween, the
-            // Invoke and the briefing all repeat.
-            if (ControlFreak2.CF2Input.GetAxis("MiserUp&Down") > 0.9)
+            // Each branch runs once when the axis passes ±0.9, as a button press would, not again
+            // every frame while it is held.
+            if (ControlFreak2.CF2Input.GetAxis("MiserUp&Down") > 0.9 && lastAxis <= 0.9)
             {
                 mixterPart.transform.DOLocalRotate(new Vector3(90, 0, 0), 2, RotateMode.Fast);
 
@@ -104,7 +105,7 @@ public class Mixture : MonoBehaviour
 
 
             }
-            if (ControlFreak2.CF2Input.GetAxis("MiserUp&Down") < -0.9)
+            if (ControlFreak2.CF2Input.GetAxis("MiserUp&Down") < -0.9 && lastAxis >= -0.9)
             {
                 mixterPart.transform.DOLocalRotate(new Vector3(0, 0, 0), 2, RotateMode.Fast);
                 if (MC.SpeacialCheck)
@@ -115,7 +116,7 @@ public class Mixture : MonoBehaviour
                     MUI.btnOpenBriefing();
                 }
             }
-        
+            lastAxis = ControlFreak2.CF2Input.GetAxis("MiserUp&Down");
     }
     public void Rotate()
     {

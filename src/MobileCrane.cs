@@ -141,9 +141,7 @@ public class MobileCrane : MonoBehaviour
                 m_fRopeExtension += Time.deltaTime * RopeExtensionSpeed;
                 break;
             case 1:
-                // Shortening runs at RopeExtensionSpeed minus RopeShortenSpeed; e.g. 2 and 0.5
-                // give 1.5 units per second, and equal values make the rope unable to shorten.
-                m_fRopeExtension -= Time.deltaTime * (RopeExtensionSpeed - RopeShortenSpeed);
+                m_fRopeExtension -= Time.deltaTime * RopeShortenSpeed;
                 break;
         }
 

@@ -15,7 +15,7 @@ public class ObjectsPicker : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // sv is found one second after start; a Pick object entering before then meets a null sv.
+        // sv is found one second after start, or by a Pick object entering before then.
         Invoke("lateget", 1f);
     }
     // Update is called once per frame
@@ -37,13 +37,11 @@ public class ObjectsPicker : MonoBehaviour
             // over one second.
             other.gameObject.transform.DOLocalMove(new Vector3(0f, 0f, 0f), 1f);
             picked = true;
+            if (sv == null) lateget();
             sv.VehiclesParts[8].SetActive(false);
         }
     }
-    /// <summary>
-    /// OnTriggerExist is not a Unity message name, so the engine never calls this.
-    /// </summary>
-    private void OnTriggerExist(Collider other)
+    private void OnTriggerExit(Collider other)
     {
         picked = false;
         pickerPosition.SetActive(false);

@@ -119,8 +119,8 @@ public class ParkingManager : MonoBehaviour
         }
         if (t0 && t1)
         {
-            // Only some levels clear inProcess again: 1, 4, 6 and 3 with number 2 leave it set, so
-            // this block runs once for those.
+            // Only some levels clear inProcess again, so that another spot can still fire; each
+            // spot runs this block once (see its end).
             inProcess = true;
             if (Preferences.Instance.Level == 1)
             {
@@ -342,6 +342,8 @@ public class ParkingManager : MonoBehaviour
             // material access gives this renderer its own material instance.
             gm.ParkRenderer = GetComponent<MeshRenderer>();
             gm.ParkRenderer.material.color = Color.green;
+            // A spot runs its sequence once: Update stops here, while its Invokes and coroutines go on.
+            enabled = false;
         }
         else { }
     }

@@ -12,6 +12,7 @@ public class PlazaCameraView : MonoBehaviour
     private LevelManager lm;
     private SwitchControl sc;
     private SwitchVehicle sv;
+    bool lifting;
     // Start is called before the first frame update
     void Start()
     {
@@ -36,8 +37,10 @@ public class PlazaCameraView : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
-        if (Preferences.Instance.Level == 12 )
+        // The lift runs once, however many colliders enter.
+        if (Preferences.Instance.Level == 12 && !lifting)
         {
+            lifting = true;
             Invoke("LateLevel12", 2);
             sv.VehiclesParts[3].SetActive(false);
         }

@@ -15,7 +15,7 @@ public class rackshandler : MonoBehaviour, IPointerClickHandler {
     void Start() {
         stop = false;
         animationCount = 0;
-        limit = 0;
+        limit = places.Length;
         level = Preferences.Instance.Level;
         Invoke("lateget", 1);
     }
@@ -61,8 +61,7 @@ public class rackshandler : MonoBehaviour, IPointerClickHandler {
         Vector3 v3 = new Vector3(picks[index].transform.localScale.x, picks[index].transform.localScale.y, picks[index].transform.localScale.z);
         places[index].transform.DORotate(v, speed);
         places[index].transform.DOMove(v2, speed).OnComplete(() => {
-            // limit is set to 0 in Start, so animationCount only reaches it if limit is changed
-            // first; otherwise the chain runs until the arrays run out.
+            // limit is set to the number of places in Start, so the chain stops after the last.
             animationCount++;
             if (animationCount == limit)
             {
@@ -85,6 +84,7 @@ public class rackshandler : MonoBehaviour, IPointerClickHandler {
             places[index].transform.parent = null;
             places[index].transform.parent = rack.transform;
         }
+        if (sv == null) lateget();
         places[index].transform.parent = sv.VehiclesParts[8].transform;
         Vector3 v = new Vector3(picks[index].transform.eulerAngles.x, picks[index].transform.eulerAngles.y, picks[index].transform.eulerAngles.z);
         Vector3 v2 = new Vector3(picks[index].transform.position.x, picks[index].transform.position.y, picks[index].transform.position.z);

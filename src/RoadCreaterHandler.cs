@@ -16,18 +16,18 @@ public class RoadCreaterHandler : MonoBehaviour
     void Update()
     {
         
-        // Once past 550, every frame schedules another LevelComplete call two seconds later.
+        // Once past 550, LevelComplete is called two seconds later, once: Update is switched off.
         if (count >550) {
             Invoke("lateLevelComplate", 2);
+            enabled = false;
         }
     }
     private void OnTriggerEnter(Collider other)
     {
-        // Tiles are not retagged, so every entry counts, including repeat entries on the same
-        // tile.
+        // Retagging makes each tile count only once.
         if (other.tag == "Road")
         {
-            
+            other.gameObject.tag = "Un";
             count++;
             other.gameObject.GetComponent<MeshRenderer>().material = mat;
 

@@ -59,12 +59,12 @@ public class RollerDirtHandler : MonoBehaviour
             StartCoroutine(latedestroy(other.gameObject, 0));
             StartCoroutine(onoff(obj2, true, 0));
             StartCoroutine(onoff(obj2, false,1.5f));
- // For example, 125 pieces gives 50%. Completion needs more than 250, so 250 shows 100% and 251
+ // For example, 125 pieces gives 50%. Completion comes at 251, so 250 shows 100% and 251
  // (100.4) also shows 100%.
  textvalue = count / 250f * 100f;
             string text = (int)textvalue + "%";
             sv.VehiclesParts[2].GetComponent<Text>().DOText(text,0).SetEase(Ease.Linear);
-            if (count > 250)
+            if (count == 251)
             {
                 gm.LevelComplete();
             }

@@ -46,10 +46,12 @@ namespace Tests
             Assert.Same(first, run.Get<GameObject>("AttachOnCollision_QR2.PickObject"));
             run.Do("enter BridgeAI AttachOnCollision_QR2.PickObject\nwait 12");
             Assert.Equal(6f, TpsDistance(run));
-            run.Do("set BridgeAI.gameObject.active false\nenter AttachOnCollision_QR2 PlacingBody");
+            run.Do("set BridgeAI.gameObject.active false\nset BridgeAI.pickCount 2\nenter AttachOnCollision_QR2 PlacingBody");
             Assert.NotSame(first, run.Get<GameObject>("AttachOnCollision_QR2.PickObject"));
             run.Do("enter BridgeAI AttachOnCollision_QR2.PickObject\nwait 12");
             Assert.Equal(16f, TpsDistance(run));
+            // The two picks clone the 256 segments between them, none missed.
+            Assert.Equal(256, T(run, "SwitchVehicle.VehiclesParts[2]").childCount);
         }
 
         [Theory]
@@ -101,6 +103,16 @@ namespace Tests
             run.Do("axis CraneL&R -1\naxis CraneU&D 0\nwait 4");
             Assert.InRange(Angles(run, "MobileCran.body").y, 339.6f, 340f);
             Assert.InRange(T(run, "MobileCran.cranRod").localScale.y, 2f, 2.04f);
+        }
+
+        [Fact]
+        public void D3_MobileCraneRope_ExtendsAndShortensAtItsSpeeds()
+        {
+            var run = Play("spawn MobileCrane\nset MobileCrane.ropecontroll Rope\nset MobileCrane.RopeExtensionSpeed 2\nset MobileCrane.RopeShortenSpeed 0.5\naxis Rope -1\nwait 1");
+            var rope = run.Get<UltimateRope>("MobileCrane.Rope");
+            Assert.InRange(rope.m_fCurrentExtension, 1.95f, 2.05f);
+            run.Do("axis Rope 1\nwait 1");
+            Assert.InRange(rope.m_fCurrentExtension, 1.45f, 1.55f);
         }
 
         [Theory]

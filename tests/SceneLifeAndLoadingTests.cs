@@ -86,7 +86,7 @@ namespace Tests
         public void CameraTouch_BothRacksCompleteLevel9AndStartTheTourOnLevel10(int level)
         {
             var run = GameRun.InGamePlay(1, "pref Level " + level).Do("spawn CameraTouch\nwait 1.5\n"
-                + "set CameraTouch.picks[0].name Collider1\nset CameraTouch.picks[1].name Collider2\n"
+                + "set CameraTouch.picks[0].name Collider1\nset CameraTouch.picks[1].name Collider2\nset CameraTouch.picks[0].layer 8\nset CameraTouch.picks[1].layer 8\n"
                 + "tap CameraTouch.picks[0]\nwait 0.1\ntap CameraTouch.picks[0]\nwait 0.1\ntap CameraTouch.picks[1]\nwait 0.1");
             var mui = run.Get<MissionUI>("MissionUI");
             Assert.Equal(level == 9, !run.Active("CameraTouch.obj[0]"));
@@ -97,6 +97,7 @@ namespace Tests
             run.Do("wait 18");
             Assert.Equal(level == 9, Done());
             Assert.Equal(level == 10 ? 8 : 0, mui.currentPage);
+            Assert.DoesNotContain(run.Output, l => l.Contains("Exception"));
         }
 
         [Fact]
@@ -138,16 +139,16 @@ namespace Tests
         }
 
         [Fact]
-        public void CementPick_SecondBagWithinTwoSecondsStillCountsAsFirst()
+        public void CementPick_SecondBagWithinTwoSecondsStillCompletes()
         {
             var run = GameRun.InGamePlay(1, "pref Level 7").Do("spawn CementPickScript\nspawn CementPickScript\nwait 1");
             var bags = Object.FindObjectsOfType<CementPickScript>();
             Enter(bags[0], "BoxPick");
             run.Do("wait 1");
             Enter(bags[1], "BoxPick");
-            run.Do("wait 4");
-            Assert.Equal(2, Preferences.Instance.PickCount);
-            Assert.False(Done());
+            run.Do("wait 3.1");
+            Assert.Equal(1, Preferences.Instance.PickCount);
+            Assert.True(Done());
         }
 
         [Fact]

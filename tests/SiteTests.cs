@@ -55,6 +55,14 @@ namespace Tests
         }
 
         [Fact]
+        public void D6_MixerAxisHeldRaisesOnce()
+        {
+            var run = Level(6, "spawn MixerHoleFillerClass\nspawn Mixture\nwait 2.1\naxis MiserUp&Down 1\nwait 0.5\npress MissionUI.btnCloseBriefing\nwait 1.6");
+            Assert.False(run.Active("MissionUI.briefingPanel"));
+            Assert.Equal(90f, run.Get<Transform>("Mixture.mixterPart.transform").localEulerAngles.x, 1);
+        }
+
+        [Fact]
         public void D7_Sandpick_ScoopDumpWaterAndPour_CompleteLevel()
         {
             // Two spots: the scoop's, then the dump's once the first is put away.
@@ -142,6 +150,19 @@ namespace Tests
             Assert.Equal(0, run.Get<int>("MissionUI.currentPage"));
             run.Do("wait 0.5");
             Assert.Equal(result, Done ? "done" : "page " + run.Get<int>("MissionUI.currentPage"));
+        }
+
+        // While the vehicle stays parked, the spot's sequence runs once: a closed briefing stays closed.
+        [Theory]
+        [InlineData(3, 1, "EnTer Enter")]
+        [InlineData(7, 1, "EnTer7")]
+        [InlineData(10, 1, "EnTer110")]
+        [InlineData(10, 2, "EnTer110")]
+        public void ParkingManager_SpotRunsOnceWhileTheVehicleStays(int level, int number, string log)
+        {
+            var run = Level(level, Spot + "set ParkingManager.number " + number + "\n" + Park + "wait 2.5\npress MissionUI.btnCloseBriefing\nwait 0.5");
+            Assert.Single(run.Output, l => l == log);
+            Assert.False(run.Active("MissionUI.briefingPanel"));
         }
     }
 }

@@ -178,6 +178,7 @@ namespace UnityEngine
 
     public struct Mathf
     {
+        public const float Infinity = float.PositiveInfinity;
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
     }

@@ -81,14 +81,14 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return new Touch { position = Engine.tapped.transform.position }; }
     }
 
-    // A ray hits what the start program reported for this frame's touch.
+    // A ray hits what the start program reported for this frame's touch, if its layer is in the mask.
     public class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();
             Collider hit = Engine.tapped != null ? Engine.tapped.GetComponent<Collider>() : null;
-            if (hit == null || maxDistance < 0f || !hit.enabled) return false;
+            if (hit == null || maxDistance < 0f || !hit.enabled || (layerMask & 1 << hit.gameObject.layer) == 0) return false;
             hitInfo = new RaycastHit { collider = hit, distance = 0f };
             return true;
         }
