@@ -1,12 +1,12 @@
 using UnityEngine;
 using DG.Tweening;
 /// <summary>
-/// Loops the material between red and yellow; allow stays true until a full red-then-yellow cycle
-/// ends.
+/// Loops the material between red and yellow; cycling stays true until a full red-then-yellow
+/// cycle ends.
 /// </summary>
 public class ArrowHandler : MonoBehaviour
 {
-    bool allow = false;
+    bool cycling = false;
 
     // Start is called before the first frame update
     void Start()
@@ -17,13 +17,13 @@ public class ArrowHandler : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (!allow)
+        if (!cycling)
         {
             GetComponent<MeshRenderer>().material.DOColor(Color.red, .3f).OnComplete(() =>
             {
                 Invoke("changeColor", .5f);
             });
-            allow = true;
+            cycling = true;
         }
     }
 
@@ -31,7 +31,7 @@ public class ArrowHandler : MonoBehaviour
     {
         GetComponent<MeshRenderer>().material.DOColor(Color.yellow, .3f).OnComplete(() =>
         {
-            allow = false;
+            cycling = false;
         });
     }
 }

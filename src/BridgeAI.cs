@@ -343,10 +343,10 @@ public class BridgeAI : MonoBehaviour {
 			Destroy(placingBody.gameObject.AddComponent<BoxCollider>());
 		}
 	}
-	IEnumerator lateTag(GameObject obj,string name ,float time)
+	IEnumerator lateTag(GameObject obj,string newTag ,float time)
 	{
 		yield return new WaitForSeconds (time);
-		obj.tag = name;
+		obj.tag = newTag;
 	}
 	/// <summary>
 	/// Moves the placing objects from start up to end onto their picks over 2 seconds, and sets
@@ -609,20 +609,20 @@ public class BridgeAI : MonoBehaviour {
 	/// Waits for the staggered delay, then moves, rotates and scales the clone to the pick at index
 	/// and copies that pick's material. For lv 3 the material is on child 0 of both objects.
 	/// </summary>
-	IEnumerator clone(int index, float speed,GameObject go,float time)
+	IEnumerator clone(int index, float speed,GameObject copy,float time)
 	{
 		yield return new WaitForSeconds (time);
-		go.transform.DORotate (picks [index].transform.eulerAngles, speed);
-		go.transform.DOMove (picks [index].transform.position, speed);
-		go.transform.DOScale (picks [index].transform.localScale, speed);
+		copy.transform.DORotate (picks [index].transform.eulerAngles, speed);
+		copy.transform.DOMove (picks [index].transform.position, speed);
+		copy.transform.DOScale (picks [index].transform.localScale, speed);
 		if (lv != 3) {
 			// Reading .material gives each pick its own material instance, and the clone then
 			// shares that instance.
-			go.transform.GetComponent<MeshRenderer> ().material = picks [index].GetComponent<MeshRenderer> ().material;
+			copy.transform.GetComponent<MeshRenderer> ().material = picks [index].GetComponent<MeshRenderer> ().material;
 		} else {
-			go.transform.GetChild(0).gameObject.GetComponent<MeshRenderer> ().material = picks [index].transform.GetChild(0).gameObject.GetComponent<MeshRenderer> ().material;
+			copy.transform.GetChild(0).gameObject.GetComponent<MeshRenderer> ().material = picks [index].transform.GetChild(0).gameObject.GetComponent<MeshRenderer> ().material;
 		}
-		go.gameObject.SetActive (true);
+		copy.gameObject.SetActive (true);
 
 	}
 	public IEnumerator delayChild(GameObject placing,GameObject parent, float time)

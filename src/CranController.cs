@@ -23,7 +23,7 @@ public class CranController : MonoBehaviour {
     /// <summary>
     /// Static, so Start resets it on each scene load.
     /// </summary>
-    static float scaleZM = 0;
+    static float ropeScaleY = 0;
     GameManager gm;
 
 
@@ -31,7 +31,7 @@ public class CranController : MonoBehaviour {
     AudioSource srcRope, srcCrane, srcTrolly;
 
     void Start () {
-        scaleZM = 0;
+        ropeScaleY = 0;
         gm = FindObjectOfType<GameManager>();
 
         // Each clip gets its own AudioSource so rope, crane and trolley sounds can play at the
@@ -140,9 +140,9 @@ public class CranController : MonoBehaviour {
                     // yAxis starts at 1 and changes by 0.01 per step; lowering stops once the rope
                     // scale drops to about 0.01.
                     yAxis -= .01f;
-                    scaleZM = Mathf.Abs(0 - yAxis);
+                    ropeScaleY = Mathf.Abs(0 - yAxis);
                     Debug.Log("Down");
-                    rope.transform.localScale = new Vector3(rope.transform.localScale.x,scaleZM, rope.transform.localScale.z);
+                    rope.transform.localScale = new Vector3(rope.transform.localScale.x,ropeScaleY, rope.transform.localScale.z);
                     if (!srcRope.isPlaying)
                     {
                         srcRope.Play();
@@ -155,11 +155,11 @@ public class CranController : MonoBehaviour {
             if (moveUp)
             {
                 // Raising stops at 2.18, e.g. 118 steps up from the starting scale of 1.
-                if (scaleZM < 2.18f)
+                if (ropeScaleY < 2.18f)
                 {
                     yAxis += .01f;
-                    scaleZM = Mathf.Abs(0 - yAxis);
-                    rope.transform.localScale = new Vector3(rope.transform.localScale.x, scaleZM, rope.transform.localScale.z);
+                    ropeScaleY = Mathf.Abs(0 - yAxis);
+                    rope.transform.localScale = new Vector3(rope.transform.localScale.x, ropeScaleY, rope.transform.localScale.z);
                     if (!srcRope.isPlaying)
                     {
                         srcRope.Play();

@@ -13,22 +13,22 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     public GameObject[] Sprite;
     public GameObject[] temp_sprites;
     LevelSelection LS;
-    Vector3 pos1, lastpos;
-    bool event_true;
+    Vector3 homePosition, lastpos;
+    bool dragging;
     bool dragend;
     public bool rightplace;
     // Start is called before the first frame update
     void Start()
     {
         rightplace = false;
-        pos1 = Sprite[0].transform.localPosition;
+        homePosition = Sprite[0].transform.localPosition;
         LS = FindObjectOfType<LevelSelection>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (event_true == true && Sprite != null)
+        if (dragging == true && Sprite != null)
         {
             // Lerp clamps its factor at 1. With speed 10 at 60 fps, each frame covers about a
             // sixth of the remaining gap.
@@ -48,7 +48,7 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 
     public void OnDrag(PointerEventData eventData)
     {
-        event_true = true;
+        dragging = true;
         dragend = false;
         lastpos = eventData.position;
         Sprite[0].transform.position = eventData.position;
@@ -57,14 +57,14 @@ public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     public void OnEndDrag(PointerEventData eventData)
     {
         dragend = true;
-        event_true = false;
+        dragging = false;
         Sprite[0].GetComponent<Image>().raycastTarget = true;
-      if (rightplace==false)  Sprite[0].GetComponent<RectTransform>().DOAnchorPos(pos1,0.5f).SetEase(Ease.Linear);
+      if (rightplace==false)  Sprite[0].GetComponent<RectTransform>().DOAnchorPos(homePosition,0.5f).SetEase(Ease.Linear);
     }
     public void returntoposition(GameObject obj)
     {
         // Duration 0 jumps home without visible motion.
-        obj.GetComponent<RectTransform>().DOAnchorPos(pos1, 0f).SetEase(Ease.Linear);
+        obj.GetComponent<RectTransform>().DOAnchorPos(homePosition, 0f).SetEase(Ease.Linear);
     }
     public void RemovingExtraSprites(GameObject[] gb)
     {

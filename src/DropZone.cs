@@ -36,15 +36,14 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
         print(d.Sprite[0].name);
         print(gameObject.name);
         string whichfield = gameObject.name;
-        string whichindex = d.Sprite[0].name;
-        string s = whichfield.Substring(0, 1);
-        print("index" + s);
+        string fieldDigit = whichfield.Substring(0, 1);
+        print("index" + fieldDigit);
         // Set on every drop, matched or not.
         PlayerPrefs.SetInt("LHand", 1);
         // The first name character is a single char, so at most one of these blocks runs, and any
         // character other than 1 to 6 changes nothing but LHand. Each block stores field N and
         // passes N minus 1 to LevelSelection; a name starting with "4" gives Field 4 and index 3.
-        if (fieldname == d.Sprite[0].name && s == "1")
+        if (fieldname == d.Sprite[0].name && fieldDigit == "1")
         {
             PlayerPrefs.SetInt("Field", 1);
             print("yes");
@@ -55,7 +54,7 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
             d.rightplace = true;
             d.gameObject.SetActive(false);
         }
-        if (fieldname == d.Sprite[0].name && s == "2")
+        if (fieldname == d.Sprite[0].name && fieldDigit == "2")
         {
             PlayerPrefs.SetInt("Field", 2);
             ls.buttonallow(1, true);
@@ -64,7 +63,7 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
             d.rightplace = true;
             d.gameObject.SetActive(false);
         }
-        if (fieldname == d.Sprite[0].name && s == "3")
+        if (fieldname == d.Sprite[0].name && fieldDigit == "3")
         {
             PlayerPrefs.SetInt("Field", 3);
             ls.buttonallow(2, true);
@@ -73,7 +72,7 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
             d.rightplace = true;
             d.gameObject.SetActive(false);
         }
-        if (fieldname == d.Sprite[0].name && s == "4")
+        if (fieldname == d.Sprite[0].name && fieldDigit == "4")
         {
             PlayerPrefs.SetInt("Field", 4);
             ls.buttonallow(3, true);
@@ -82,7 +81,7 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
             d.rightplace = true;
             d.gameObject.SetActive(false);
         }
-        if (fieldname == d.Sprite[0].name && s == "5")
+        if (fieldname == d.Sprite[0].name && fieldDigit == "5")
         {
             PlayerPrefs.SetInt("Field", 5);
             ls.buttonallow(4, true);
@@ -91,7 +90,7 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
             d.rightplace = true;
             d.gameObject.SetActive(false);
         }
-        if (fieldname == d.Sprite[0].name && s == "6")
+        if (fieldname == d.Sprite[0].name && fieldDigit == "6")
         {
             PlayerPrefs.SetInt("Field", 6);
             ls.buttonallow(5, true);
@@ -108,9 +107,9 @@ public class DropZone : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoin
     /// 1, Corn 2, Sugercane 3, Tomato 4, Carrot 5, Cabbage 6. Tomato on "3" gives 2 * 6 + 4 = 16.
     /// FarmNLockF keeps only the crop number. An unknown crop or field writes nothing.
     /// </summary>
-    public void assignField(string index,string fieldname)
+    public void assignField(string crop,string fieldname)
     {
-        switch (index)
+        switch (crop)
         {
             case "Wheat":
                 switch (fieldname)

@@ -22,7 +22,7 @@ public class Enterance : MonoBehaviour
     /// Latches after the first valid entry so a later re-entry never schedules a second stage
     /// switch.
     /// </summary>
-    bool neverEnter;
+    bool entered;
     public int lv = 1;
     // Start is called before the first frame update
     void Start()
@@ -33,7 +33,7 @@ public class Enterance : MonoBehaviour
         // SwitchVehicle is looked up one second after Start, so sv is null until then and any
         // method using sv throws if called earlier.
         Invoke("lateget", 1f);
-        neverEnter = false;
+        entered = false;
     }
 
     // Update is called once per frame
@@ -56,9 +56,9 @@ public class Enterance : MonoBehaviour
         print(other.gameObject.tag);
         // Tags are compared as exact strings; any other collider is ignored, and so is the player
         // after the latch is set.
-        if (other.gameObject.tag == "Player" && !neverEnter)
+        if (other.gameObject.tag == "Player" && !entered)
         {
-            neverEnter = true;
+            entered = true;
             // Only lv values 1, 2 and 3 schedule a switch. Any other value still sets the latch,
             // so the trigger does nothing afterwards.
             if (lv == 1)

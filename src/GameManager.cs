@@ -36,10 +36,10 @@ public class GameManager : MonoBehaviour
     public GameObject lift;
     private BridgeAI[] bi;
     private int level;
-    private int temp;
+    private int finishedField;
     private int bricount;
     private int briLimit;
-    private AttachOnCollision_QR2 A;
+    private AttachOnCollision_QR2 attacher;
     public string[] DialogText;
     private int TextNumber;
     private bool active;
@@ -75,7 +75,7 @@ public class GameManager : MonoBehaviour
     public AudioClip AttachClip;
     public AudioClip PlaceSoundClip;
     public AudioClip WinningSoundClip;
-    AudioSource ExClick;
+    AudioSource soundSource;
     bool camerabool;
     public GameObject[] cameras;
     public GameObject[] allowChangeCamera;
@@ -97,7 +97,7 @@ public class GameManager : MonoBehaviour
     void Awake()
     {
         level = Preferences.Instance.Level;
-        temp = 0;
+        finishedField = 0;
         ZalrefenSdk.Instance.HideBanner();
         ZalrefenSdk.Instance.HideNative();
         ZalrefenSdk.Instance.ShowSequence(1);
@@ -301,7 +301,7 @@ public class GameManager : MonoBehaviour
 
         // One AudioSource is shared by all the sound methods, so starting a new clip cuts off the
         // one playing.
-        ExClick = gameObject.AddComponent<AudioSource>();
+        soundSource = gameObject.AddComponent<AudioSource>();
         ZalrefenSdk.Instance.LogScreen("Level : " + Preferences.Instance.Level);
     }
 
@@ -319,7 +319,7 @@ public class GameManager : MonoBehaviour
     public void LevelManagerReplay()
     {
         // The farm LevelComplete completed: after a harvest "Field" has already moved on.
-        int FieldNumber = temp;
+        int FieldNumber = finishedField;
         PlayerPrefs.SetInt("Field", FieldNumber);
         string PlazaFieldTagsP = PlayerPrefs.GetString(FieldNumber.ToString());
         // The saved string must not be empty, or reading its last index throws.
@@ -478,9 +478,9 @@ public class GameManager : MonoBehaviour
         if ((!non_reapeatLC && !GameoverBool) || (!non_reapeatLC && notallowgameover))
         {
 
-            // temp keeps the field number from before the increment further down. The delayed fade
-            // callback reads temp, not the saved "Field".
-            temp = PlayerPrefs.GetInt("Field");
+            // finishedField keeps the field number from before the increment further down. The
+            // delayed fade callback reads finishedField, not the saved "Field".
+            finishedField = PlayerPrefs.GetInt("Field");
 
             calculateLevel();
             nextBtn.SetActive(false);
@@ -500,7 +500,7 @@ public class GameManager : MonoBehaviour
                 BlackScreen.gameObject.SetActive(true);
                 BlackScreen.DOFade(1, 1).OnComplete(() =>
                 {
-                    if (temp == 6 && FC == 'H')
+                    if (finishedField == 6 && FC == 'H')
                     {
 
                     }
@@ -600,11 +600,11 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Valid only after LateGet has run. Before that A is null and this call throws.
+    /// Valid only after LateGet has run. Before that attacher is null and this call throws.
     /// </summary>
     public void BtnAttach()
     {
-        A.attach();
+        attacher.attach();
     }
 
     void LateGet()
@@ -612,7 +612,7 @@ public class GameManager : MonoBehaviour
         // briLimit is set to the number of BridgeAI objects found at that moment. Ones spawned
         // later are not counted.
         bi = FindObjectsOfType<BridgeAI>();
-        A = FindObjectOfType<AttachOnCollision_QR2>();
+        attacher = FindObjectOfType<AttachOnCollision_QR2>();
         briLimit = bi.Length;
         bricount = 0;
 
@@ -650,33 +650,33 @@ public class GameManager : MonoBehaviour
 
     public void ExcevatorPlaySound()
     {
-        ExClick.clip = ExcevatorSoundClip;
-        ExClick.Play();
+        soundSource.clip = ExcevatorSoundClip;
+        soundSource.Play();
     }
     public void LiftPlaySound()
     {
-        ExClick.clip = LiftSoundClip;
-        ExClick.Play();
+        soundSource.clip = LiftSoundClip;
+        soundSource.Play();
     }
     public void CraneTurnSound()
     {
-        ExClick.clip = CraneTurnSoundClip;
-        ExClick.Play();
+        soundSource.clip = CraneTurnSoundClip;
+        soundSource.Play();
     }
     public void AttachSound()
     {
-        ExClick.clip = AttachClip;
-        ExClick.Play();
+        soundSource.clip = AttachClip;
+        soundSource.Play();
     }
     public void PlaceSound()
     {
-        ExClick.clip = PlaceSoundClip;
-        ExClick.Play();
+        soundSource.clip = PlaceSoundClip;
+        soundSource.Play();
     }
     public void WinSound()
     {
-        ExClick.clip = WinningSoundClip;
-        ExClick.Play();
+        soundSource.clip = WinningSoundClip;
+        soundSource.Play();
     }
 
 

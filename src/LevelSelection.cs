@@ -212,13 +212,13 @@ public class LevelSelection : MonoBehaviour
             print("enter" + charArr[charArr.Length - 1]);
             // The layout is fixed: child 0's first child carries the stage text and child 1
             // carries the farm artwork.
-            GameObject field = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
+            GameObject stageText = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
             GameObject gameObjectProcessimage= fields[FI].gameObject.transform.GetChild(1).gameObject;
-            field.GetComponent<Image>().sprite = ProcessText[0];
+            stageText.GetComponent<Image>().sprite = ProcessText[0];
           // The image fades to full opacity and the transform tweens to unit scale over one
           // second, starting from whatever alpha and scale the scene gives it.
-          field.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
-            field.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
+          stageText.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
             // The artwork depends only on the farm, so ProcessImage[index-1] is picked in every
             // stage branch.
             if (index==1)
@@ -252,11 +252,11 @@ public class LevelSelection : MonoBehaviour
         
         if (charArr[charArr.Length - 1] == '2')
         {
-            GameObject field = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
+            GameObject stageText = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
             GameObject gameObjectProcessimage = fields[FI].gameObject.transform.GetChild(1).gameObject;
-            field.GetComponent<Image>().sprite = ProcessText[1];
-            field.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
-            field.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().sprite = ProcessText[1];
+            stageText.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
             if (index == 1)
             {
                 gameObjectProcessimage.GetComponent<Image>().sprite = ProcessImage[0];
@@ -287,11 +287,11 @@ public class LevelSelection : MonoBehaviour
         }
         if (charArr[charArr.Length - 1] == '3')
         {
-            GameObject field = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
+            GameObject stageText = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
             GameObject gameObjectProcessimage = fields[FI].gameObject.transform.GetChild(1).gameObject;
-            field.GetComponent<Image>().sprite = ProcessText[2];
-            field.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
-            field.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().sprite = ProcessText[2];
+            stageText.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
             if (index == 1)
             {
                 gameObjectProcessimage.GetComponent<Image>().sprite = ProcessImage[0];
@@ -322,11 +322,11 @@ public class LevelSelection : MonoBehaviour
         }
         if (charArr[charArr.Length - 1] == '4')
         {
-            GameObject field = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
+            GameObject stageText = fields[FI].gameObject.transform.GetChild(0).gameObject.transform.GetChild(0).gameObject;
             GameObject gameObjectProcessimage = fields[FI].gameObject.transform.GetChild(1).gameObject;
-            field.GetComponent<Image>().sprite = ProcessText[3];
-            field.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
-            field.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().sprite = ProcessText[3];
+            stageText.GetComponent<Image>().DOFade(1, 1).SetEase(Ease.Linear);
+            stageText.GetComponent<Image>().transform.DOScale(new Vector3(1, 1, 1), 1).SetEase(Ease.Linear);
             if (index == 1)
             {
                 gameObjectProcessimage.GetComponent<Image>().sprite = ProcessImage[0];

@@ -5,7 +5,7 @@ public class Plowing : MonoBehaviour
 {
     public Material mat;
     
-    private Vector3 v;
+    private Vector3 originalScale;
     private GameManager gm;
     public int level;
     /// <summary>
@@ -36,12 +36,12 @@ public class Plowing : MonoBehaviour
             other.gameObject.GetComponent<BoxCollider>().enabled= false;
             other.gameObject.GetComponent<MeshCollider>().enabled = true;
             other.gameObject.GetComponent<MeshRenderer>().material = mat;
-                v = other.gameObject.transform.localScale;
+                originalScale = other.gameObject.transform.localScale;
                 // Drops the tile and collapses its scale instantly. It then grows to height 200
                 // over 0.3 s, keeping its original x and z.
                 other.gameObject.transform.DOLocalMoveY(-0.518f,0);
                 other.gameObject.transform.DOScale(new Vector3(0, 0, 0), 0).SetEase(Ease.Linear);
-                other.gameObject.transform.DOScale(new Vector3(v.x, 200, v.z), 0.3f).SetEase(Ease.Linear);
+                other.gameObject.transform.DOScale(new Vector3(originalScale.x, 200, originalScale.z), 0.3f).SetEase(Ease.Linear);
            
            
             count++;

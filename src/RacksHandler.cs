@@ -101,13 +101,13 @@ public class rackshandler : MonoBehaviour, IPointerClickHandler {
     }
 
     /// <summary>
-    /// Animates items s up to l and turns off their Animators so these do not override the tweened
-    /// transforms.
+    /// Animates items start up to end and turns off their Animators so these do not override the
+    /// tweened transforms.
     /// </summary>
-    public void placeItems(int l,int s)
+    public void placeItems(int end,int start)
     {
-        placeAnimationspeedLimit(s, 1, l);
-        for (int a = s; a < l; a++)
+        placeAnimationspeedLimit(start, 1, end);
+        for (int a = start; a < end; a++)
         {
             places[a].GetComponent<Animator>().enabled = false;
         }

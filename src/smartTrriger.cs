@@ -3,15 +3,15 @@ using DG.Tweening;
 
 public class smartTrriger : MonoBehaviour {
 
-    SmartParkingHandler[] S;
+    SmartParkingHandler[] handlers;
     public bool allow;
     bool check;
     // Use this for initialization
     void Start() {
-        // S is only filled on these levels; on others hold, stop and rehold fail.
+        // handlers is only filled on these levels; on others hold, stop and rehold fail.
         if (Preferences.Instance.Level == 7 || Preferences.Instance.Level == 8 || Preferences.Instance.Level==10)
         {
-            S = FindObjectsOfType<SmartParkingHandler>();
+            handlers = FindObjectsOfType<SmartParkingHandler>();
         }
         allow = false;
         check = false;
@@ -26,10 +26,10 @@ public class smartTrriger : MonoBehaviour {
     {
         if (!allow)
         {
-            // Checks a fixed eight handlers, so S needs at least eight entries.
+            // Checks a fixed eight handlers, so the array needs at least eight entries.
             for (int a = 0; a < 8; a++)
             {
-                if (S[a].animationBool == true)
+                if (handlers[a].animationBool == true)
                 {
                     check = true;
                 }
@@ -38,10 +38,10 @@ public class smartTrriger : MonoBehaviour {
             // stop is called.
             if (!check)
             {
-                for (int a = 0; a < S.Length; a++)
+                for (int a = 0; a < handlers.Length; a++)
                 {
-                    S[a].stop = false;
-                    S[a].startMachine();
+                    handlers[a].stop = false;
+                    handlers[a].startMachine();
                     allow = true;
                 }
             }
@@ -50,9 +50,9 @@ public class smartTrriger : MonoBehaviour {
     public void stop()
     {
         allow = false;
-        for (int a = 0;a < S.Length;a++)
+        for (int a = 0;a < handlers.Length;a++)
         {
-            S[a].stop = true;
+            handlers[a].stop = true;
         }
         check = false;
     }
@@ -60,10 +60,10 @@ public class smartTrriger : MonoBehaviour {
     {
         if (!allow)
         {
-            for (int a = 0; a < S.Length; a++)
+            for (int a = 0; a < handlers.Length; a++)
             {
-                S[a].stop = false;
-                S[a].restartMachine();
+                handlers[a].stop = false;
+                handlers[a].restartMachine();
             }
             allow = true;
         }
