@@ -29,7 +29,7 @@ public class BridgeAI : MonoBehaviour {
 	private int level;
 	public GameObject Prefab;
 	private GameObject placingBody;
-	public float @add = 0.1f;
+	public float add = 0.1f;
 	public float delay = 0;
 	private static int animationCount = 0;
 	/// <summary>
@@ -585,10 +585,10 @@ public class BridgeAI : MonoBehaviour {
 		GameObject gos = null;
 		for (int i = start; i < length; i++) {
 			if (pickCount == 1) {
-				gos = (GameObject)Instantiate (Prefab, sv.VehiclesParts [2].transform) as GameObject;
+				gos = Instantiate (Prefab, sv.VehiclesParts [2].transform);
 			}
 			if (pickCount == 2) {
-				gos = (GameObject)Instantiate (Prefab, sv.VehiclesParts [2].transform) as GameObject;
+				gos = Instantiate (Prefab, sv.VehiclesParts [2].transform);
 			}
 			gos.AddComponent<BoxCollider> ();
 			if (lv == 1) {

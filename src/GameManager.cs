@@ -296,7 +296,7 @@ public class GameManager : MonoBehaviour
         });
 
 
-        // The pick and BriCount counters start from zero on every scene load.
+        // The pick counter starts from zero on every scene load.
         Preferences.Instance.PickCount = 0;
 
         // One AudioSource is shared by all the sound methods, so starting a new clip cuts off the
@@ -345,9 +345,7 @@ public class GameManager : MonoBehaviour
             stringData[stringData.Length - 1] = '4';
         }
 
-        string Ss = new string(stringData);
-        string FieldName = FieldNumber.ToString();
-        PlayerPrefs.SetString(FieldName, Ss);
+        PlayerPrefs.SetString(FieldNumber.ToString(), new string(stringData));
 
     }
     public void btn_MainMenu()
@@ -500,12 +498,7 @@ public class GameManager : MonoBehaviour
                 BlackScreen.gameObject.SetActive(true);
                 BlackScreen.DOFade(1, 1).OnComplete(() =>
                 {
-                    if (finishedField == 6 && FC == 'H')
-                    {
-
-                    }
-
-                    else
+                    if (finishedField != 6 || FC != 'H')
                     {
                         Application.LoadLevel("LoadingScene");
 

@@ -155,11 +155,7 @@ public class LevelSelection : MonoBehaviour
             Hand.SetActive(false);
         }
         // "id" marks that defaults were written, so existing progress is only seeded once.
-        if (PlayerPrefs.HasKey("id"))
-        {
-
-        }
-        else
+        if (!PlayerPrefs.HasKey("id"))
         {
             PlayerPrefs.SetInt("id", 1);
             PlayerPrefs.SetInt("Field",0);

@@ -35,7 +35,7 @@ public class MainMenuUI : MonoBehaviour
     private void Start()
     {
         // Created at runtime, so PlaySound and every button handler need Start to have run first.
-        this.srcBtnClick = base.gameObject.AddComponent<AudioSource>();
+        this.srcBtnClick = gameObject.AddComponent<AudioSource>();
         this.rate_Us_Panel.SetActive(false);
         // Both are reset here because the menu may be reached with audio paused or time stopped.
         // DOTween uses scaled time by default, so at time scale 0 the fill and shake would never

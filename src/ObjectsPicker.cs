@@ -29,7 +29,7 @@ public class ObjectsPicker : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        print(string.Empty + other.gameObject.tag);
+        print(other.gameObject.tag);
         if (other.gameObject.tag == "Pick")
         {
             other.gameObject.transform.SetParent(pickerPosition.transform);

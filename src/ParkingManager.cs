@@ -129,7 +129,6 @@ public class ParkingManager : MonoBehaviour
                 lm.playervehicles[0].Vehicles[0].GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
                 sv.VehiclesParts[2].SetActive(false);
                 Invoke("lateLevelComplate", 1f);
-                inProcess = true;
             }
             if (Preferences.Instance.Level == 4)
             {
@@ -345,7 +344,6 @@ public class ParkingManager : MonoBehaviour
             // A spot runs its sequence once: Update stops here, while its Invokes and coroutines go on.
             enabled = false;
         }
-        else { }
     }
     /// <summary>
     /// Completes the level after two seconds and then allows parking sequences to run again.

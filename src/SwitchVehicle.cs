@@ -35,7 +35,7 @@ public class SwitchVehicle : MonoBehaviour {
        // The size is set before the array is passed, and the order is the same in lateStart.
        switchControlls.GetComponent<SwitchControl>().setArrayVehiclesSize(vehicles.Length);
         switchControlls.GetComponent<SwitchControl>().setArrayVehicles(vehicles);
-        Debug.Log(string.Empty + vehicles.Length);
+        Debug.Log(vehicles.Length);
 		level = Preferences.Instance.Level;
 		lm = FindObjectOfType<LevelManager> ();
 		gm = FindObjectOfType<GameManager> ();
