@@ -115,8 +115,7 @@ public class MissionAI : MonoBehaviour
                 gm.RCCcamera.GetComponent<RCC_Camera>().SetPlayerCar(lm.farmLevelsSV[3].Levels[0].vehicles[0]);
                 gm.RCCcamera.GetComponent<RCC_Camera>().TPSDistance = 16f;
                 gm.RCCcamera.GetComponent<RCC_Camera>().TPSHeight = 8f;
-                // Arguments are passed through as shown: 5500, 0.2, the vehicle and 0. What they
-                // mean is defined in LevelManager.
+                // Gives the vehicle mass 5500 and drag 0.2, with no delay.
                 StartCoroutine(lm.VehicleWeight(5500f,0.2f,lm.farmLevelsSV[3].Levels[0].vehicles[0],0));
                 lm.farmLevelsSV[3].Levels[0].arrow.SetActive(true);
                 

@@ -52,7 +52,7 @@ public class MobileCran : MonoBehaviour
 	Vector3 rodsize;
 	void Start()
 	{
-		// Cached but not read again in the shown code.
+		// Cached but not read again.
 		rodsize = cranRod.transform.localScale;
 		gm = FindObjectOfType<GameManager>();
 

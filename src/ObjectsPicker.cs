@@ -48,8 +48,7 @@ public class ObjectsPicker : MonoBehaviour
     }
     public void getPicked()
     {
-        // otherObject is never assigned in the shown code, so this block is skipped unless it is
-        // set elsewhere.
+        // otherObject is never assigned, so this block is skipped.
         if (otherObject != null && otherObject.gameObject)
         {
 

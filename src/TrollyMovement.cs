@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Its own code caches SwitchControl and the level in Start, and FixedUpdate does nothing.
+/// Caches SwitchControl and the level in Start; FixedUpdate does nothing.
 /// </summary>
 public class TrollyMovement : MonoBehaviour {
 	public GameObject trolly;
